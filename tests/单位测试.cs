@@ -21,6 +21,7 @@ public class 单位测试 : 场景测试
         d.受伤(100, 0, 攻击者);
         场景.运行(帧);
         Assert.False(d.GetComponent<Collider2D>().enabled);
+        Assert.Equal(Quaternion.identity, d.Data_武器节点.rotation);
         Assert.False(d == null);
         场景.运行(1);
         Assert.True(d == null);

@@ -25,6 +25,6 @@ public class AI_武器 : MonoBehaviour
 
     public void 旋转重置()
     {
-        transform.rotation = new Quaternion(0, 0, 0, 0);
+        transform.rotation = Quaternion.identity;
     }
 }

@@ -138,7 +138,7 @@ public class AI_武器_主_近战 : AI_武器
         }
         else
         {
-            武器节点.rotation = new Quaternion(0, 0, 0, 0);
+            武器节点.rotation = Quaternion.identity;
         }
     }
 
