@@ -165,7 +165,7 @@ public class AI_武器_主_近战 : AI_武器
                             }
                             else
                             {
-                                if (Vector2.Distance((Vector2)transform.position, (Vector2)AllObjects[i].transform.position) < Vector2.Distance((Vector2)transform.position, (Vector2)目标.transform.position))
+                                if (Vector2.Distance(transform.position, AllObjects[i].transform.position) < Vector2.Distance(transform.position, 目标.transform.position))
                                 {
                                     目标 = 脚本;
                                 }

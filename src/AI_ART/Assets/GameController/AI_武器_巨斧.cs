@@ -25,7 +25,7 @@ public class AI_武器_巨斧 : AI_武器_主_近战
                     {
                         if (击中数量 >= 3)
                         {
-                            脚本.受伤(攻击力 * (1/4f), 击退, transform);
+                            脚本.受伤(攻击力 * .25f, 击退, transform);
                         }
                         else
                         {

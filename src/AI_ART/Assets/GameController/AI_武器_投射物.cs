@@ -66,10 +66,9 @@ public class AI_武器_投射物 : AI_武器
                 Data_Audio.clip = 音效_攻击[Random.Range(0, 音效_攻击.Length)];
                 Data_Audio.Play();
             }
-            GameObject Trans = Instantiate(投射物, Data.transform.position, Quaternion.identity);
-            AI_子弹 脚本 = Trans.GetComponent<AI_子弹>();
+            AI_子弹 脚本 = Instantiate(投射物, Data.transform.position, Quaternion.identity).GetComponent<AI_子弹>();
             脚本.攻击力 = 攻击力;
-            脚本.方向 = (Vector2)(目标.transform.position - Data.transform.position).normalized;
+            脚本.方向 = (目标.transform.position - Data.transform.position).normalized;
             脚本.高度 = 0.25f;
             脚本.高度速度 = Vector2.Distance(目标.transform.position, Data.transform.position) / 脚本.速度 * (脚本.重力速度 / 2) - 脚本.高度;
             脚本.目标 = 目标.gameObject;
@@ -158,7 +157,7 @@ public class AI_武器_投射物 : AI_武器
                             }
                             else
                             {
-                                if (Vector2.Distance((Vector2)transform.position, (Vector2)AllObjects[i].transform.position) < Vector2.Distance((Vector2)transform.position, (Vector2)目标.transform.position))
+                                if (Vector2.Distance(transform.position, AllObjects[i].transform.position) < Vector2.Distance(transform.position, 目标.transform.position))
                                 {
                                     目标 = 脚本;
                                 }

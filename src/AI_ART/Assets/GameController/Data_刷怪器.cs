@@ -119,7 +119,7 @@ public class Data_刷怪器 : MonoBehaviour
             //出击的敌人有4类
             if (敌人1 != null && 波数_敌人数量1[波数_当前波数]>0)
             {
-                GameObject Trans = Instantiate(敌人1, 敌人出现位置.position + new Vector3(0, UnityEngine.Random.Range(-2,2),0), Quaternion.identity);
+                Instantiate(敌人1, 敌人出现位置.position + new Vector3(0, Random.Range(-2,2),0), Quaternion.identity);
                 波数_敌人出击间隔 = 0;
                 波数_敌人数量1[波数_当前波数] -= 1;
                 结束波次 = false;
@@ -127,7 +127,7 @@ public class Data_刷怪器 : MonoBehaviour
 
             if (敌人2 != null && 波数_敌人数量2[波数_当前波数] > 0)
             {
-                GameObject Trans = Instantiate(敌人2, 敌人出现位置2.position + new Vector3(0, UnityEngine.Random.Range(-2, 2), 0), Quaternion.identity);
+                Instantiate(敌人2, 敌人出现位置2.position + new Vector3(0, Random.Range(-2, 2), 0), Quaternion.identity);
                 波数_敌人出击间隔 = 0;
                 波数_敌人数量2[波数_当前波数] -= 1;
                 结束波次 = false;
@@ -135,7 +135,7 @@ public class Data_刷怪器 : MonoBehaviour
 
             if (敌人3 != null && 波数_敌人数量3[波数_当前波数] > 0)
             {
-                GameObject Trans = Instantiate(敌人3, 敌人出现位置3.position + new Vector3(0, UnityEngine.Random.Range(-2, 2), 0), Quaternion.identity);
+                Instantiate(敌人3, 敌人出现位置3.position + new Vector3(0, Random.Range(-2, 2), 0), Quaternion.identity);
                 波数_敌人出击间隔 = 0;
                 波数_敌人数量3[波数_当前波数] -= 1;
                 结束波次 = false;
@@ -143,7 +143,7 @@ public class Data_刷怪器 : MonoBehaviour
 
             if (敌人4 != null && 波数_敌人数量4[波数_当前波数] > 0)
             {
-                GameObject Trans = Instantiate(敌人4, 敌人出现位置.position + new Vector3(0, UnityEngine.Random.Range(-2, 2), 0), Quaternion.identity);
+                Instantiate(敌人4, 敌人出现位置.position + new Vector3(0, Random.Range(-2, 2), 0), Quaternion.identity);
                 波数_敌人出击间隔 = 0;
                 波数_敌人数量4[波数_当前波数] -= 1;
                 结束波次 = false;
