@@ -121,8 +121,8 @@ public class AI_武器_投射物 : AI_武器
 
             if (武器旋转 && 目标 != null)
             {
-                Vector2 角度差 = (目标.transform.position - Data.transform.position).normalized;
-                float 角度 = Vector2.SignedAngle(Vector2.up, 角度差) + Data.transform.localScale.x * 90;
+                Vector2 方向 = (目标.transform.position - Data.transform.position).normalized;
+                float 角度 = Vector2.SignedAngle(Vector2.up, 方向) + Data.transform.localScale.x * 90;
                 武器节点.rotation = Quaternion.Euler(0, 0, 角度);
             }
 
